@@ -307,8 +307,8 @@ public class CharController : MonoBehaviour
             Vector2 vel1 = new Vector2(rb.velocity.x, vert * ClimbSpeed);
             rb.velocity = vel1;
 
-            // The climb animation follows horizontal speed, not the vertical climbing input.
-            if (Mathf.Abs(rb.velocity.x) > Mathf.Epsilon)
+            // The climb animation follows the vertical climbing speed.
+            if (Mathf.Abs(rb.velocity.y) > Mathf.Epsilon)
             {
                 anim.SetBool("Climb", true);
             }

@@ -14,8 +14,7 @@ public class PauseMenu : MonoBehaviour
     public static PauseMenu instance;
 
     /// <summary>
-    /// Static, so it survives scene loads; quitGame leaves it true, so the next Escape calls Resume
-    /// first.
+    /// Static, so it survives scene loads; Resume and quitGame clear it.
     /// </summary>
     public static bool GameIsPaused = false;
     public GameObject pauseMenuUI;
@@ -69,6 +68,7 @@ public class PauseMenu : MonoBehaviour
         pauseMenuUI.SetActive(false);
         // Unfreeze before loading, since time scale persists across scenes.
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene("GameStart");
     }
 

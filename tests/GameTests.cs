@@ -84,7 +84,7 @@ public class GameTests
     public void ClimbingALadderLiftsWithoutGravity()
     {
         List<string> output = Level("touch=Player:Ladder Vertical=1", "");
-        Assert.Equal("v=(0, 5) g=0", Shown(output, 3, "Player"));
+        Assert.Equal("v=(0, 5) g=0 Climb", Shown(output, 3, "Player"));
         Assert.Equal("v=(0, 5) g=3", Shown(output, 4, "Player"));
     }
 
@@ -156,7 +156,8 @@ public class GameTests
         Assert.Null(Shown(output, 4, "PauseMenuUI"));
         Assert.Equal("", Shown(output, 5, "Quit"));
         Assert.StartsWith("frame 6 GameStart ", Screen(output, 6));
-        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("", Shown(output, 9, "Resume"));
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]
