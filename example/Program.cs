@@ -66,7 +66,6 @@ public static class Program
         player.AddComponent<Rigidbody2D>().gravityScale = 3f;
         player.AddComponent<Animator>();
         player.AddComponent<Collider2D>();
-        controller.maxHealth = 100;
         controller.healthBar = new GameObject("HealthBar").AddComponent<HealthBar>();
         controller.healthBar.slider = controller.healthBar.gameObject.AddComponent<Slider>();
         controller.shieldBar = new GameObject("ShieldBar").AddComponent<ShieldBar>();

@@ -18,7 +18,7 @@ public class CharController : MonoBehaviour
     public HealthBar healthBar;
     public ShieldBar shieldBar;
 
-    public int maxHealth;
+    public static int maxHealth = 100;
     int healing;
 
     public int WalkSpeed = 5;
@@ -45,8 +45,7 @@ public class CharController : MonoBehaviour
         // Remembered so Climb can restore the normal gravity after setting it to zero on a ladder.
         gravityScale = rb.gravityScale;
 
-        // The bar's maximum comes from maxHealth, so setHealth must run before this Start to
-        // affect the bar.
+        // The bar's maximum comes from maxHealth, which setHealth keeps across scene loads.
         healthBar.SetMaxHealth(maxHealth);
         shieldBar.SetShield(maxMagicShield);
     }
@@ -125,9 +124,9 @@ public class CharController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only changes maxHealth; currentHealth and the bar take it when Start runs.
+    /// Only changes maxHealth; currentHealth and the bar take it when the next player's Start runs.
     /// </summary>
-    public int setHealth(int a)
+    public static int setHealth(int a)
     {
         maxHealth = a;
         return maxHealth;

@@ -1,24 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// Sets maxHealth on the current player; it must run before the player's Start to change starting
-/// health.
+/// Sets the static maxHealth that the next level's player starts with.
 /// </summary>
 public class DifficultySelect : MonoBehaviour
 {
     public void setEasy() 
     {
-        CharController.instance.setHealth(100);
+        CharController.setHealth(100);
     }
 
     public void setMedium()
     {
-        CharController.instance.setHealth(50);
+        CharController.setHealth(50);
     }
 
     public void setHard()
     {
-        CharController.instance.setHealth(25);
+        CharController.setHealth(25);
     }
 
     // Start is called before the first frame update

@@ -16,6 +16,7 @@ public class GameTests
     static List<string> Run(params string[] lines)
     {
         PauseMenu.GameIsPaused = false;
+        CharController.setHealth(100);
         StringWriter output = new StringWriter();
         Host.Run(new StringReader(string.Concat(lines.Select(l => l + "\n"))), output);
         return output.ToString().Split('\n').Select(l => l.TrimEnd('\r')).ToList();
@@ -46,6 +47,15 @@ public class GameTests
         Assert.Equal(new[] { "load GameStart", "load difficultySelect", "load GameStart", "load Settings", "load GameStart", "load level1" },
             output.Where(l => l.StartsWith("load ")));
         Assert.Contains("can't use click=Resume: no active Resume with a Button", output);
+    }
+
+    [Fact]
+    public void ChosenDifficultySetsTheStartingHealthThroughDeath()
+    {
+        Assert.Equal("50/50", Shown(Run("click=Difficulty", "click=Medium", ""), 3, "HealthBar"));
+        List<string> output = Run("click=Difficulty", "click=Hard", "", "touch=Player:DeathBarrier", "");
+        Assert.Equal("25/25", Shown(output, 3, "HealthBar"));
+        Assert.Equal("25/25", Shown(output, 5, "HealthBar"));
     }
 
     [Fact]
