@@ -92,6 +92,7 @@ public static class Program
             CoinCollection coin = Add<CoinCollection>("Coin" + i);
             coin.value = 1;
             Set(coin, "pickUpSound", new AudioClip { name = "coin" });
+            Add<ArtifactCollection>("Artifact" + i).value = 1;
         }
         Add<HealthPotion>("HealthPotion");
         Add<ShieldPotion>("ShieldPotion");

@@ -142,6 +142,14 @@ public class GameTests
     }
 
     [Fact]
+    public void PickedUpArtifactsAreCounted()
+    {
+        List<string> output = Level("trigger=Player:Artifact1 trigger=Player:Artifact2");
+        Assert.Equal("\"Artifacts: 2\"", Shown(output, 3, "PauseMenu"));
+        Assert.Null(Shown(output, 3, "Artifact1"));
+    }
+
+    [Fact]
     public void EnemiesTurnAtATriggerAndDieInACollision()
     {
         List<string> output = Level("trigger=Horse:Coin2 trigger=Knight:Coin2", "collide=Player:Horse");
