@@ -208,6 +208,12 @@ public class CharController : MonoBehaviour
 
     void Death(int a)
     {
+        // A second damage call in the same frame must not die again.
+        if (!isAlive)
+        {
+            return;
+        }
+
         if (a <= 0)
         {
             //Die
@@ -233,7 +239,7 @@ public class CharController : MonoBehaviour
 
             isAlive = false;
 
-            // Called every time health reaches zero here; Update stops after isAlive is false.
+            // Called once: isAlive is now false, so Update and Death do nothing more.
             FindObjectOfType<GameManager>().ProcessDeath();
         }
         else

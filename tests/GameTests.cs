@@ -111,7 +111,7 @@ public class GameTests
     [Fact]
     public void HazardEnemyAndDeathBarrierHurtUntilDeathReloadsTheLevel()
     {
-        List<string> output = Level("touch=Player:Hazard", "touch=Player:Enemy", "touch=Player:DeathBarrier", "");
+        List<string> output = Level("touch=Player:Hazard", "touch=Player:Enemy", "touch=Player:DeathBarrier touch=Player:Hazard", "");
         Assert.Equal("80/100", Shown(output, 3, "HealthBar"));
         Assert.Equal("35/100", Shown(output, 3, "ShieldBar"));
         Assert.Equal("60/100", Shown(output, 4, "HealthBar"));
