@@ -106,18 +106,18 @@ public class CharController : MonoBehaviour
     /// <summary>
     /// Adds health capped at 100 regardless of maxHealth, e.g. 90 + 25 gives 100.
     /// </summary>
-    public int Heal(int a)
+    public int Heal(int amount)
     {
-        if (currentHealth + a > 100)
+        if (currentHealth + amount > 100)
         {
-            a = 100 - currentHealth;
-            currentHealth += a;
+            amount = 100 - currentHealth;
+            currentHealth += amount;
             healthBar.SetHealth(currentHealth);
 
             return currentHealth;
         }
 
-        currentHealth += a;
+        currentHealth += amount;
         healthBar.SetHealth(currentHealth);
 
         return currentHealth;
@@ -126,9 +126,9 @@ public class CharController : MonoBehaviour
     /// <summary>
     /// Only changes maxHealth; currentHealth and the bar take it when the next player's Start runs.
     /// </summary>
-    public static int setHealth(int a)
+    public static int setHealth(int health)
     {
-        maxHealth = a;
+        maxHealth = health;
         return maxHealth;
     }
 
@@ -206,7 +206,7 @@ public class CharController : MonoBehaviour
         shieldBar.SetShield(currentMagicShield);
     }
 
-    void Death(int a)
+    void Death(int health)
     {
         // A second damage call in the same frame must not die again.
         if (!isAlive)
@@ -214,7 +214,7 @@ public class CharController : MonoBehaviour
             return;
         }
 
-        if (a <= 0)
+        if (health <= 0)
         {
             //Die
 
@@ -272,8 +272,8 @@ public class CharController : MonoBehaviour
 
             float vert = Input.GetAxis("Vertical");
 
-            Vector2 vel1 = new Vector2(rb.velocity.x, vert * WalkSpeed);
-            rb.velocity = vel1;
+            Vector2 vel = new Vector2(rb.velocity.x, vert * WalkSpeed);
+            rb.velocity = vel;
 
             if (Mathf.Abs(rb.velocity.x) > Mathf.Epsilon)
             {
@@ -309,8 +309,8 @@ public class CharController : MonoBehaviour
 
             float vert = Input.GetAxis("Vertical");
 
-            Vector2 vel1 = new Vector2(rb.velocity.x, vert * ClimbSpeed);
-            rb.velocity = vel1;
+            Vector2 vel = new Vector2(rb.velocity.x, vert * ClimbSpeed);
+            rb.velocity = vel;
 
             // The climb animation follows the vertical climbing speed.
             if (Mathf.Abs(rb.velocity.y) > Mathf.Epsilon)
@@ -358,9 +358,9 @@ public class CharController : MonoBehaviour
         {
             if (Input.GetButtonDown("Jump"))
             {
-                Vector2 a = new Vector2(0f, (float)(jumpSpeed));
+                Vector2 jumpVelocity = new Vector2(0f, jumpSpeed);
 
-                rb.velocity = rb.velocity + a;
+                rb.velocity = rb.velocity + jumpVelocity;
             }
 
             isJumping = rb.velocity.y > Mathf.Epsilon;
