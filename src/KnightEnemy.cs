@@ -26,11 +26,11 @@ public class KnightEnemy : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        float a = Mathf.Sign(rb.velocity.x);
+        float direction = Mathf.Sign(rb.velocity.x);
 
-        rb.velocity = new Vector2(-a * speed, 0);
+        rb.velocity = new Vector2(-direction * speed, 0);
         // Keeps the threefold size while mirroring to face the new direction.
-        transform.localScale = new Vector3(-3 *a, 3f, 3f);
+        transform.localScale = new Vector3(-3 * direction, 3f, 3f);
     }
 
     private void OnCollisionEnter2D(Collision2D other)

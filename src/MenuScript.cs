@@ -30,9 +30,9 @@ public class MenuScript : MonoBehaviour
     /// </summary>
     public void changeVolume() 
     {
-        double a = volumeSlider.value * 100;
+        double percent = volumeSlider.value * 100;
         AudioListener.volume = volumeSlider.value;
-        volumeTxt.text = System.Math.Round(a).ToString();
+        volumeTxt.text = System.Math.Round(percent).ToString();
         save();
     }
 

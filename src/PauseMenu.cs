@@ -73,11 +73,11 @@ public class PauseMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds a, which may be negative, and refreshes the shown count.
+    /// Adds amount, which may be negative, and refreshes the shown count.
     /// </summary>
-    public void increaseArtifacts(int a) 
+    public void increaseArtifacts(int amount) 
     {
-        collectedArtifacts += a;
+        collectedArtifacts += amount;
         artifactCollection.text = ("Artifacts: " + collectedArtifacts.ToString());
     }
 }

@@ -27,11 +27,11 @@ public class horseEnemy : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
     {
         // Sign of zero is 1, so a stopped horse turns to move left.
-        float a = Mathf.Sign(rb.velocity.x);
+        float direction = Mathf.Sign(rb.velocity.x);
 
-        rb.velocity = new Vector2(-a * speed, 0);
+        rb.velocity = new Vector2(-direction * speed, 0);
         // Flips the sprite to face the new direction.
-        transform.localScale = new Vector3(-1 * a, 1f, 1f);
+        transform.localScale = new Vector3(-1 * direction, 1f, 1f);
     }
 
     private void OnCollisionEnter2D(Collision2D other)
